@@ -86,12 +86,6 @@ public class touch_Stick : MonoBehaviour {
                         }
                     }
             }
-
-            // Offset of the stick centre from the active-area centre, scaled by half the area, so
-            // the area's edge reads 1. For example, a 200 px wide area with the stick centre 50 px
-            // right of its centre gives x = 50 / 100 = 0.5.
-            position.x = -(guiBoundary.center.x - (touchZone.x + touchZone.width /  2))/(guiBoundary.width/2);
-            position.y = -(guiBoundary.center.y - (touchZone.y + touchZone.height / 2))/(guiBoundary.height/2);
 			
         } else {
 
@@ -103,6 +97,12 @@ public class touch_Stick : MonoBehaviour {
 					
                         gui.transform.localScale = new Vector3(0, 0, 0);
         }
+
+        // Offset of the stick centre from the active-area centre, scaled by half the area, so
+        // the area's edge reads 1. For example, a 200 px wide area with the stick centre 50 px
+        // right of its centre gives x = 50 / 100 = 0.5.
+        position.x = -(guiBoundary.center.x - (touchZone.x + touchZone.width /  2))/(guiBoundary.width/2);
+        position.y = -(guiBoundary.center.y - (touchZone.y + touchZone.height / 2))/(guiBoundary.height/2);
     }
 	
 	public void OnGUI(){

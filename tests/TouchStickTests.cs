@@ -39,6 +39,8 @@ public class TouchStickTests {
         Assert.Equal(0.1, script.transform.position.y, 3);
         Assert.Equal(0, script.transform.localScale.x);
         Assert.False(script.isTouched());
+        Assert.Equal(0, script.position.x, 3);
+        Assert.Equal(0, script.position.y, 3);
     }
 
     [Fact]
