@@ -3,7 +3,8 @@ using System.Linq;
 using UnityEngine;
 
 // Plays the engine's part: one object with a GUITexture and touch_Stick, Start once, then a frame
-// for each line of standard input, touches written "x,y,Phase" with a space between them.
+// for each line of standard input, touches written "x,y,Phase" or "x,y,Phase,fingerId" (else the
+// index) with a space between them.
 public static class Program {
 
     public static touch_Stick Create(){
@@ -22,9 +23,10 @@ public static class Program {
 
     public static void Frame(touch_Stick script, string line){
         Input.touches = line.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(touch => touch.Split(','))
-            .Select(part => new Touch {
+            .Select((part, index) => new Touch {
                 position = new Vector2(float.Parse(part[0]), float.Parse(part[1])),
-                phase = Enum.Parse<TouchPhase>(part[2])
+                phase = Enum.Parse<TouchPhase>(part[2]),
+                fingerId = part.Length > 3 ? int.Parse(part[3]) : index
             }).ToArray();
         script.gameObject.SendMessage("Update");
         script.gameObject.SendMessage("OnGUI");

@@ -13,6 +13,7 @@ public class touch_Stick : MonoBehaviour {
     private Rect touchZone;
 	
     private int touch_Id = -1;
+    private int finger_Id;
 	
     // START
     void Start(){
@@ -40,8 +41,11 @@ public class touch_Stick : MonoBehaviour {
 
             int count = Input.touchCount;
 			
-            // touch_Id is an index for Input.GetTouch, not a finger id, so it is checked against
-            // this frame's touch count.
+            // touch_Id is an index for Input.GetTouch. The touches reorder when another finger
+            // lifts, so it is found again from the holding finger's id each frame.
+            if (touch_Id >= 0)
+                touch_Id = System.Array.FindIndex(Input.touches, t => t.fingerId == finger_Id);
+
             if (touch_Id >= 0 && touch_Id < count) {
 
                     Touch touch = Input.GetTouch(touch_Id);
@@ -83,6 +87,7 @@ public class touch_Stick : MonoBehaviour {
                             (touch.position.y - touchZone.height / 2) / Screen.height);
 
                             touch_Id = i;
+                            finger_Id = touch.fingerId;
                         }
                     }
             }

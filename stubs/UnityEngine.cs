@@ -50,6 +50,7 @@ public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 public struct Touch {
     public Vector2 position;
     public TouchPhase phase;
+    public int fingerId;
 }
 
 public static class Input {

@@ -19,9 +19,12 @@ public class TouchStickTests {
         return drawn.ToString();
     }
 
-    [Fact]
-    public void GrabAndDragFollowsTheFinger(){
-        string drawn = Run("130,110,Began", "170,90,Moved", "170,90,Stationary");
+    // The second case keeps the stick when an earlier finger lifts and the touches reorder.
+    [Theory]
+    [InlineData("130,110,Began", "170,90,Moved", "170,90,Stationary")]
+    [InlineData("10,10,Began 130,110,Began 700,9,Began", "10,10,Ended 170,90,Moved 700,9,Moved", "170,90,Moved,1 700,9,Moved,2")]
+    public void GrabAndDragFollowsTheFinger(params string[] frames){
+        string drawn = Run(frames);
         Assert.Equal(0.4, script.position.x, 3);
         Assert.Equal(-0.2, script.position.y, 3);
         Assert.Equal(0.15, script.transform.position.x, 3);
